@@ -1,0 +1,73 @@
+using UnityEngine;
+
+/// <summary>
+/// Runs in the editor too, so material values update without play mode.
+/// </summary>
+[ExecuteInEditMode]
+public class NoiseHelper : MonoBehaviour
+{
+    public GameObject target;
+    public float strength;
+    public float endStrength;
+    public float radius;
+    public bool noise;
+    public bool animated;
+    public float noiseStrength;
+    public float endNoiseStrength;
+    public float startTime;
+    public float endTime;
+    int i;
+    public Vector3[] snapPositions = new Vector3[0];
+
+    /// <summary>
+    /// -1 forces a pick on the first call.
+    /// </summary>
+    private int pb = -1;
+    
+    void Animate()
+    {
+        int nb = (int)AudioTime.beat;
+        // Picks a new random snap position once per whole beat; an empty snapPositions array
+        // throws at the index below.
+        if (nb != pb || pb == -1)
+        {
+            i = Random.Range(0, snapPositions.Length);
+        }
+        // Adds a small drift on top of the snap position.
+        gameObject.transform.position = snapPositions[i] + new Vector3(Mathf.Sin(AudioTime.beat * 0.7f + 234f) * 0.1f, Mathf.Cos(AudioTime.beat * 1f) * 0.03f, 0);
+        pb = nb;
+    }
+    void Update()
+    {
+        Animate();
+        // sharedMaterial is changed, so every renderer using it sees these values.
+        target.GetComponent<Renderer>().sharedMaterial.SetVector("_Dir", gameObject.transform.position);
+        target.GetComponent<Renderer>().sharedMaterial.SetFloat("_Radius", radius);
+        // Uses AudioTime.time, not beats; equal start and end times divide by zero.
+        float fadeout = Mathf.Clamp01((AudioTime.time - startTime) / (endTime - startTime));
+        target.GetComponent<Renderer>().sharedMaterial.SetFloat("_Amount", (endStrength - strength) * fadeout + strength);
+        target.GetComponent<Renderer>().sharedMaterial.SetFloat("_RandomAmount", (endNoiseStrength - noiseStrength) * fadeout + noiseStrength);
+        if (noise)
+        {
+            target.GetComponent<Renderer>().sharedMaterial.SetFloat("_Noise", 1);
+        }
+        else
+        {
+            target.GetComponent<Renderer>().sharedMaterial.SetFloat("_Noise", 0);
+        }
+        if (animated)
+        {
+            target.GetComponent<Renderer>().sharedMaterial.SetFloat("_Animated", 1);
+        }
+        else
+        {
+            target.GetComponent<Renderer>().sharedMaterial.SetFloat("_Animated", 0);
+        }
+
+    }
+    void OnDrawGizmosSelected()
+    {
+        Gizmos.color = Color.magenta;
+        Gizmos.DrawWireSphere(gameObject.transform.position, radius);
+    }
+}
