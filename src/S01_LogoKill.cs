@@ -45,7 +45,7 @@ public class S01_LogoKill : MonoBehaviour {
 		}
 		// Scaling only kicks in during the second half, with t remapped from 0.5..1 to 0..1.
 		t = Mathf.Max((t - 0.5f) * 2f, 0f);
-		// Uses baseScale z for the y axis and y for the z axis, paired with scale.y and scale.z.
-		transform.localScale = new Vector3(baseScale.x * (scale.x * t + 1), baseScale.z * (scale.y * t + 1), baseScale.y * (scale.z * t + 1));
+		// Each axis of the base scale grows by its own component of scale.
+		transform.localScale = new Vector3(baseScale.x * (scale.x * t + 1), baseScale.y * (scale.y * t + 1), baseScale.z * (scale.z * t + 1));
 	}
 }
