@@ -61,6 +61,8 @@ public class S02_Laser : MonoBehaviour {
 		Vector3 s = transform.localScale;
 		// A zero length means Init has not run yet, for instance on scene-placed lasers.
 		if(length == 0f) {
+			// A scene-placed beam holds for its own idlesize; bounced beams get theirs from Init's caller.
+			_idlesize = idlesize;
 			Init();
 		}
 		if(AudioTime.beat < startBeat) {

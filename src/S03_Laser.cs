@@ -39,6 +39,8 @@ public class S03_Laser : MonoBehaviour {
 	void Update () {
 		Vector3 s = transform.localScale;
 		if(length == 0f) {
+			// A scene-placed beam holds for its own idlesize; bounced beams get theirs from Init's caller.
+			_idlesize = idlesize;
 			Init();
 		}
 		if(AudioTime.beat < startBeat) {
