@@ -28,4 +28,53 @@ public class MusicTests : SceneTest {
 		Assert.Equal(3f, AudioTime.time);
 		Near(6.5f, AudioTime.beat);
 	}
+
+	[Fact]
+	public void AutoExitQuitsOnEscapeAndWhenTheSoundtrackStops () {
+		Music(1f).gameObject.AddComponent<AutoExit>();
+		Player.Step(0.5f);
+		Assert.False(Player.quit);
+		Player.keys.Add(KeyCode.Escape);
+		Player.Step(0.1f);
+		Assert.True(Player.quit);
+		Player.quit = false;
+		Player.keys.Clear();
+		Player.Step(0.5f);
+		Assert.True(Player.quit);
+	}
+
+	[Fact]
+	public void WarningSceneShowsTwoWarningsThenAsksForLevelOne () {
+		WarningScene warning = new GameObject("Warning").AddComponent<WarningScene>();
+		warning.w0 = new GameObject("First warning");
+		warning.w1 = new GameObject("Second warning");
+		Player.Step(10f);
+		Assert.True(warning.w0.activeSelf);
+		Assert.False(warning.w1.activeSelf);
+		Player.Step(15f);
+		Assert.False(warning.w0.activeSelf);
+		Assert.True(warning.w1.activeSelf);
+		Assert.Equal(-1, Player.level);
+		Player.Step(16f);
+		Assert.Equal(1, Player.level);
+	}
+
+	static Text DebugText () {
+		GameObject canvas = new GameObject("Canvas"), debug = new GameObject("Debug");
+		debug.transform.parent = canvas.transform;
+		Text text = debug.AddComponent<Text>();
+		debug.AddComponent<DebugDraw>();
+		return text;
+	}
+
+	[Fact]
+	public void DebugDrawShowsTimeAndBeatInTheEditorAndRemovesItsParentOutside () {
+		Music();
+		Text player = DebugText();
+		Player.isEditor = true;
+		Text editor = DebugText();
+		Seek(30f);
+		Assert.False(player.gameObject.activeInHierarchy);
+		Assert.Equal("Time: 30\nBeat: 65", editor.text);
+	}
 }
