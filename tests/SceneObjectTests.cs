@@ -34,10 +34,10 @@ public class SceneObjectTests : SceneTest {
 	}
 
 	[Theory]
-	[InlineData(typeof(MeshGenerator), 9)]
-	[InlineData(typeof(MeshGenerator1), 9)]
-	[InlineData(typeof(MeshGenerator_Broken), 15)]
-	public void MeshGrowsAVertexOnEachBeatOfABarsFirstHalf (Type type, int triangleIndices) {
+	[InlineData(typeof(MeshGenerator), "0 1 2 0 2 3 0 3 4")]
+	[InlineData(typeof(MeshGenerator1), "0 1 2 0 2 3 0 3 4")]
+	[InlineData(typeof(MeshGenerator_Broken), "0 1 2 0 2 3 1 2 3 0 3 4 2 3 4")]
+	public void MeshGrowsAVertexOnEachBeatOfABarsFirstHalf (Type type, string triangles) {
 		Music();
 		GameObject fan = new GameObject("Fan");
 		fan.AddComponent(type);
@@ -49,8 +49,7 @@ public class SceneObjectTests : SceneTest {
 		Assert.Equal(5, mesh.vertices.Length);
 		Assert.Equal(5, mesh.colors.Length);
 		Assert.Equal(5, mesh.uv.Length);
-		Assert.Equal(triangleIndices, mesh.triangles.Length);
-		Assert.Equal(new[] { 0, 1, 2, 0, 2, 3 }, mesh.triangles.Take(6));
+		Assert.Equal(triangles, string.Join(" ", mesh.triangles));
 		Near(new Color(0.5f, 0.5f, 0.5f), mesh.colors[0]);
 	}
 
