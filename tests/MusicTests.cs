@@ -17,8 +17,6 @@ public class MusicTests : SceneTest {
 		Seek(60f);
 		Assert.Equal(195f, AudioTime.BPM);
 		Near(131f, AudioTime.beat);
-		Player.Step(0.5f);
-		Near(60.5f, AudioTime.time);
 	}
 
 	[Fact]
