@@ -27,8 +27,8 @@ static class Program {
 		return c;
 	}
 
-	static GameObject[] Many (string name, int count, Action<GameObject, int> setup = null) {
-		return Enumerable.Range(0, count).Select(i => Make(name + " " + i, g => { if(setup != null) setup(g, i); })).ToArray();
+	static GameObject[] Many (string name, int count, Action<GameObject, int> setup = null, GameObject parent = null) {
+		return Enumerable.Range(0, count).Select(i => Make(name + " " + i, g => { if(setup != null) setup(g, i); }, parent)).ToArray();
 	}
 
 	static void Main () {
@@ -137,7 +137,7 @@ static class Program {
 			"cameraShakeStartBeat", 500f, "cameraShakeAmount", 2f));
 		GameObject[] texts = null;
 		Make("Text sequence", g => {
-			texts = Enumerable.Range(0, 4).Select(i => Make("Text " + i, parent: g)).ToArray();
+			texts = Many("Text", 4, parent: g);
 			Add<TextSequence>(g, "startBeat", 64f, "activationSequence", texts);
 		});
 		GameObject horse = Make("Horse", g => g.AddComponent<paardHeadbanger>());
