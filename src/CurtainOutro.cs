@@ -12,8 +12,9 @@ public class CurtainOutro : ImageEffectBase {
 		// material receives 1.1.
 		float t = AudioTime.time - 180f;
 		open = Mathf.Max(t, 0f) / 5f - 0.1f;
-		// Arc is the inverse of the intro's hump: it dips from 0.15 on a 2.5 s time base.
-		arc = 0.15f - Mathf.Max(0, Mathf.Sin(Mathf.Min(t / 2.5f * Mathf.PI - 0.5f, Mathf.PI * 2f))) * 0.15f;
+		// Arc is the inverse of the intro's hump: it holds 0.15 before 180 s, then dips from 0.15 on a
+		// 2.5 s time base.
+		arc = 0.15f - Mathf.Max(0, Mathf.Sin(Mathf.Min(Mathf.Max(t, 0f) / 2.5f * Mathf.PI - 0.5f, Mathf.PI * 2f))) * 0.15f;
 		material.SetFloat("_Open", 1 - open);
 		material.SetFloat("_Arc", arc);
 		Graphics.Blit (source, destination, material);

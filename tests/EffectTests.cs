@@ -19,6 +19,7 @@ public class EffectTests : SceneTest {
 		Assert.Equal(0.3f, MaterialOf(byHand).GetFloat("_Open"));
 		Assert.Equal(0.1f, MaterialOf(byHand).GetFloat("_Arc"));
 		Near(1.1f, MaterialOf(outro).GetFloat("_Open"));
+		Near(0.15f, MaterialOf(outro).GetFloat("_Arc"));
 		Seek(13f);
 		Near(0f, MaterialOf(curtain).GetFloat("_Arc"));
 		Seek(30f);
