@@ -109,7 +109,7 @@ public class S02_Laser : MonoBehaviour {
 			transform.position = start + tip;
 		}
 
-		// The scale factor of 0.25 must match the hold pose at line 759 so the length stays
+		// The scale factor of 0.25 must match the hold pose above so the length stays
 		// continuous.
 		s.z = d * 0.25f;
 		transform.localScale = s;
