@@ -7,7 +7,7 @@ public class LaserCleanup : MonoBehaviour {
 	/// </summary>
 	void OnDisable () {
 		foreach(var x in FindObjectsOfType<S03_Laser>()) {
-			GameObject.Destroy((x as S03_Laser).gameObject);
+			GameObject.Destroy(x.gameObject);
 		}	
 	}
 
