@@ -21,7 +21,7 @@ public class LaserAnimator : MonoBehaviour {
 	/// <summary>
 	/// -1 marks that no previous beat has been seen yet; the first frame only records the beat.
 	/// </summary>
-	float pb = -1f;
+	float previousBeat = -1f;
 
 	void OnEnable () {
 		for(int i=0;i<sets.Length;i++) {
@@ -31,8 +31,8 @@ public class LaserAnimator : MonoBehaviour {
 	
 	void Update () {
 		float beat = AudioTime.beat;
-		if(pb == -1f) {
-			pb = beat;
+		if(previousBeat == -1f) {
+			previousBeat = beat;
 			return;
 		}
 		for(int j=0;j<sets.Length;j++) {
@@ -49,12 +49,12 @@ public class LaserAnimator : MonoBehaviour {
 			for(int i=0;i<sets[j].ontimes.Length;i++) {
 				// Triggers on any on-time strictly between the previous and the current beat, so
 				// each one fires exactly once.
-				if(sets[j].ontimes[i] > pb && sets[j].ontimes[i] < beat) {
+				if(sets[j].ontimes[i] > previousBeat && sets[j].ontimes[i] < beat) {
 					sets[j].set.SetActive(true);
 					sets[j].timeout = sets[j].duration;
 				}
 			}
 		}
-		pb = beat;
+		previousBeat = beat;
 	}
 }
