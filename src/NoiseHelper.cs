@@ -16,26 +16,26 @@ public class NoiseHelper : MonoBehaviour
     public float endNoiseStrength;
     public float startTime;
     public float endTime;
-    int i;
+    int snapIndex;
     public Vector3[] snapPositions = new Vector3[0];
 
     /// <summary>
     /// -1 forces a pick on the first call.
     /// </summary>
-    private int pb = -1;
+    private int previousBeat = -1;
     
     void Animate()
     {
-        int nb = (int)AudioTime.beat;
+        int beat = (int)AudioTime.beat;
         // Picks a new random snap position once per whole beat; an empty snapPositions array
         // throws at the index below.
-        if (nb != pb || pb == -1)
+        if (beat != previousBeat || previousBeat == -1)
         {
-            i = Random.Range(0, snapPositions.Length);
+            snapIndex = Random.Range(0, snapPositions.Length);
         }
         // Adds a small drift on top of the snap position.
-        gameObject.transform.position = snapPositions[i] + new Vector3(Mathf.Sin(AudioTime.beat * 0.7f + 234f) * 0.1f, Mathf.Cos(AudioTime.beat * 1f) * 0.03f, 0);
-        pb = nb;
+        gameObject.transform.position = snapPositions[snapIndex] + new Vector3(Mathf.Sin(AudioTime.beat * 0.7f + 234f) * 0.1f, Mathf.Cos(AudioTime.beat * 1f) * 0.03f, 0);
+        previousBeat = beat;
     }
     void Update()
     {
