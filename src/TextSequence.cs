@@ -32,8 +32,8 @@ public class TextSequence : MonoBehaviour {
 		}
 		// One object per beat after startBeat; when each new one appears, the one before it is
 		// hidden.
-		int ai = (int)Mathf.Floor(t);
-		if(ai >= activationSequence.Length) {
+		int activeIndex = (int)Mathf.Floor(t);
+		if(activeIndex >= activationSequence.Length) {
 			if(Application.isPlaying) {
 				// When play mode passes the end of the sequence, the whole component is disabled,
 				// so the last item stays as it was.
@@ -44,7 +44,7 @@ public class TextSequence : MonoBehaviour {
 			return;
 		}
 		for(int i=0;i<activationSequence.Length;i++) {
-			if(i == ai) {
+			if(i == activeIndex) {
 				if(i > 0) {
 					activationSequence[i-1].SetActive(false);
 				}
