@@ -35,7 +35,7 @@ public class TextSequence : MonoBehaviour {
 		int activeIndex = (int)Mathf.Floor(t);
 		if(activeIndex >= activationSequence.Length) {
 			if(Application.isPlaying) {
-				// When play mode passes the end of the sequence, the whole component is disabled,
+				// When play mode passes the end of the sequence, its whole object is switched off,
 				// so the last item stays as it was.
 				gameObject.SetActive(false);
 			} else {
